@@ -1,0 +1,72 @@
+/*
+ * Pages the instrument list left and right with the Left and Right buttons and plays a click
+ * sound. The Back button returns to PianoScene. Each page change asks InstrumentInitializer to
+ * rebuild the list and enables or disables the arrow buttons at either end.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class InstrumentMenuButtonHandler : MonoBehaviour {
+
+	private AudioSource clickSoundSource;
+
+	/// <summary>
+	/// Static, so the page survives leaving and re-entering the scene.
+	/// </summary>
+	private static int currentPart = 0;
+	private int numberOfParts = 5;
+
+	private InstrumentInitializer initializer;
+	
+	// Use this for initialization
+	public void Start () 
+	{
+		clickSoundSource = gameObject.AddComponent<AudioSource>();
+		clickSoundSource.clip = Resources.Load("MenuSounds/Button1") as AudioClip;
+		initializer = GameObject.Find("InstrumentController").GetComponent<InstrumentInitializer>();
+
+		GameObject.Find("Left").GetComponent<Button>().interactable = false;
+	}
+	
+	public void HandleBackButton()
+	{
+		clickSoundSource.Play();
+		Application.LoadLevel("PianoScene");
+	}
+
+
+	public void HandleLeftButton()
+	{
+		GameObject.Find("Right").GetComponent<Button>().interactable = true;
+		if (currentPart > 0)
+		{
+			clickSoundSource.Play();
+			currentPart--;
+			if (currentPart == 0)
+			{
+				GameObject.Find("Left").GetComponent<Button>().interactable = false;
+			}
+			initializer.Initialize (currentPart);
+		}
+	}
+	
+	public void HandleRightButton()
+	{
+		GameObject.Find("Left").GetComponent<Button>().interactable = true;
+		if (currentPart < numberOfParts)
+		{
+			// The list is rebuilt with the page value held before the increment; for example,
+			// starting at 0, a Right press calls Initialize(0), then sets the page to 1.
+			initializer.Initialize (currentPart);
+			currentPart++;
+			// This literal must stay equal to numberOfParts, or the Right button is never disabled
+			// at the last page.
+			if (currentPart == 5)
+			{
+				GameObject.Find("Right").GetComponent<Button>().interactable = false;
+			}
+
+			clickSoundSource.Play();
+		}
+	}
+}

@@ -11,12 +11,11 @@ using GoogleMobileAds.Common;
 public class BannerAd  : MonoBehaviour
 {	
 	private InterstitialAd interstitial;
-	private BannerView bannerView;
-
 	/// <summary>
-	/// Static, so it survives scene loads; only the first BannerAd started in an app run sends a
-	/// request.
+	/// Static, so they survive scene loads; only the first BannerAd started in an app run sends a
+	/// request, and every BannerAd shows that banner.
 	/// </summary>
+	private static BannerView bannerView;
 	private static bool isBannerSet = false;
 
 	void Start()
@@ -31,7 +30,7 @@ public class BannerAd  : MonoBehaviour
 	
 	void Update()
 	{
-		// Calls Show every frame, on the bannerView set in this instance's RequestBanner.
+		// Calls Show every frame, on the banner requested once per app run.
 		ShowBanner();
 	}
 

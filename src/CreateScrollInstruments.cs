@@ -57,13 +57,13 @@ public class CreateScrollInstruments : MonoBehaviour
 
         int instrumentEndIndex;
 
-        // Page 5 always runs to the end of the dictionary. Page 0 with parts 5 covers keys 1 to 4,
+        // Page 5 always runs to the last key of the dictionary. Page 0 with parts 5 covers keys 1 to 5,
         // since the start adds 1 and the end is exclusive.
         if (partNumber == 5){
-            instrumentEndIndex = instrumentViewList.Count;
+            instrumentEndIndex = instrumentViewList.Count + 1;
         }
         else {
-            instrumentEndIndex = partNumber * parts + parts;
+            instrumentEndIndex = partNumber * parts + parts + 1;
         }
 
         StartCoroutine(DelayedGenerateButtons(0f, 1 + (partNumber * parts), instrumentEndIndex));

@@ -11,9 +11,9 @@ public class InstrumentMenuButtonHandler : MonoBehaviour {
 	private AudioSource clickSoundSource;
 
 	/// <summary>
-	/// Static, so the page survives leaving and re-entering the scene.
+	/// Every visit starts on page 0.
 	/// </summary>
-	private static int currentPart = 0;
+	private int currentPart = 0;
 	private int numberOfParts = 5;
 
 	private InstrumentInitializer initializer;
@@ -55,10 +55,8 @@ public class InstrumentMenuButtonHandler : MonoBehaviour {
 		GameObject.Find("Left").GetComponent<Button>().interactable = true;
 		if (currentPart < numberOfParts)
 		{
-			// The list is rebuilt with the page value held before the increment; for example,
-			// starting at 0, a Right press calls Initialize(0), then sets the page to 1.
-			initializer.Initialize (currentPart);
 			currentPart++;
+			initializer.Initialize (currentPart);
 			// This literal must stay equal to numberOfParts, or the Right button is never disabled
 			// at the last page.
 			if (currentPart == 5)

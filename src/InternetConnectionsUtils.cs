@@ -9,9 +9,14 @@ public class InternetConnectionsUtils : MonoBehaviour
 {
 	public static bool isInternet = false;
 
+	/// <summary>
+	/// The address asked, an Inspector setting.
+	/// </summary>
+	public string address = "http://google.com";
+
 	private IEnumerator checkInternetConnection (Action<bool> action)
 	{
-		WWW www = new WWW ("http://google.com");
+		WWW www = new WWW (address);
 		yield return www;
 		if (www.error != null) {
 			action (false);

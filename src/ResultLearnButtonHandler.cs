@@ -20,7 +20,7 @@ public class ResultLearnButtonHandler : MonoBehaviour
     {
         SongVariables.currentSongId = -1;
         clickSoundSource.Play();
-        Application.LoadLevel("MenuScene");
+        Application.LoadLevel("PianoScene");
     }
 
     public void HandlePlayModeButton()

@@ -19,12 +19,12 @@ public class ResultSceneUtils : MonoBehaviour
             {
                 db.AddOrReplaceSong(song);
             }
-            PaymentVariables.AddPlayersCash(cash);
         }
         else
         {
             cash = SongVariables.resultScore / 8;
         }
+        PaymentVariables.AddPlayersCash(cash);
 
         GameObject.Find("Cash").GetComponent<Text>().text = cash.ToString();
         stars = Resources.LoadAll<Sprite>("SongStars");

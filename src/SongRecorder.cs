@@ -50,6 +50,7 @@ public class SongRecorder : MonoBehaviour {
 	    recordId = PlayerPrefs.GetInt("recordID", 1000);
 	    filename = "record" + recordId;
 	    lastTone = null;
+	    tones.Clear();
     }
 
 

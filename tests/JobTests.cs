@@ -131,7 +131,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void InstrumentsArePagedAndALockedOneGoesToTheShop ()
+	public void InstrumentsArePagedAndALockedOneIsBoughtInTheShop ()
 	{
 		using Host host = new Host ();
 		host.Send ("click Instruments", "wait 0.2");
@@ -140,12 +140,12 @@ public class JobTests
 		string second = host.Show ();
 		host.Send ("click Acoustic Guitar (steel)");
 		string shop = host.Show ();
-		host.Send ("click Back");
+		host.Send ("click BuyButton", "click Instruments");
 		for (int page = 1; page <= 5; page++) {
 			host.Send ("click Right", "wait 0.2");
 		}
 		string last = host.Show ();
-		host.Quit ();
+		string output = host.Quit ();
 
 		Assert.Equal (25, Count (first, "text Name:"));
 		Assert.Contains ("text Name: Acoustic Grand Piano\n", first);
@@ -155,6 +155,8 @@ public class JobTests
 		Assert.Matches ("text Name: Acoustic Guitar \\(steel\\)\nimage Locked", second);
 		Assert.Contains ("text Name: String Ensemble 2\n", second);
 		Assert.Contains ("text SongTitle: Acoustic Guitar (steel)\ntext Price: 20\n", shop);
+		Assert.Matches ("Scene: PianoScene\nSynth: ch=1 program 25\n", output);
+		Assert.Contains ("cash\t180", Prefs (host));
 		Assert.Equal (new string[] { "Helicopter", "Applause", "Gunshot" }, Regex.Matches (last, "text Name: (.*)").Select (m => m.Groups [1].Value));
 		Assert.Contains ("button Right (off)", last);
 	}

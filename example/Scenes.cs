@@ -185,18 +185,15 @@ public static class Scenes
 		Add<CategoryController> ("CategoryController");
 		Label ("Cash");
 
-		GameObject scrollView = new GameObject ("ScrollView");
-		scrollView.AddComponent<ScrollRect> ();
-		CreateScrollButtons creator = scrollView.AddComponent<CreateScrollButtons> ();
-		creator.contentPanel = new GameObject ("Content").transform;
-		creator.contentPanel.SetParent (scrollView.transform, false);
+		Transform content;
+		CreateScrollButtons creator = ScrollView<CreateScrollButtons> (out content);
+		creator.contentPanel = content;
 		creator.textures = Skins ("song button");
 
-		GameObject prefab = new GameObject ("SongButton");
-		prefab.AddComponent<Image> ();
+		GameObject prefab = ListEntry ("SongButton");
 		SongButton songButton = prefab.AddComponent<SongButton> ();
-		songButton.button = prefab.AddComponent<Button> ();
-		songButton.nameLabel = Label ("Name", "", prefab);
+		songButton.button = prefab.GetComponent<Button> ();
+		songButton.nameLabel = prefab.GetComponentInChildren<Text> ();
 		songButton.percentageLabel = Label ("Percentage", "", prefab);
 		songButton.star1field = Image ("Star1", prefab);
 		songButton.star2field = Image ("Star2", prefab);
@@ -209,7 +206,7 @@ public static class Scenes
 		Engine.MakePrefab (prefab);
 		creator.songButton = prefab;
 
-		Scrollbar (scrollView);
+		Scrollbar (creator.gameObject);
 		UnityAction[] categories = { handler.Category0Button, handler.Category1Button, handler.Category2Button, handler.Category3Button };
 		for (int i = 0; i < categories.Length; i++) {
 			Button ("Category" + i, categories [i]);
@@ -230,18 +227,15 @@ public static class Scenes
 		InstrumentMenuButtonHandler handler = Add<InstrumentMenuButtonHandler> ("InstrumentMenuButtonHandler");
 		Label ("Cash");
 
-		GameObject scrollView = new GameObject ("ScrollView");
-		scrollView.AddComponent<ScrollRect> ();
-		CreateScrollInstruments creator = scrollView.AddComponent<CreateScrollInstruments> ();
-		creator.contentPanel = new GameObject ("Content").transform;
-		creator.contentPanel.SetParent (scrollView.transform, false);
+		Transform content;
+		CreateScrollInstruments creator = ScrollView<CreateScrollInstruments> (out content);
+		creator.contentPanel = content;
 		creator.textures = Skins ("instrument button");
 
-		GameObject prefab = new GameObject ("InstrumentButton");
-		prefab.AddComponent<Image> ();
+		GameObject prefab = ListEntry ("InstrumentButton");
 		InstrumentButton instrumentButton = prefab.AddComponent<InstrumentButton> ();
-		instrumentButton.button = prefab.AddComponent<Button> ();
-		instrumentButton.nameLabel = Label ("Name", "", prefab);
+		instrumentButton.button = prefab.GetComponent<Button> ();
+		instrumentButton.nameLabel = prefab.GetComponentInChildren<Text> ();
 		instrumentButton.image = Image ("Icon", prefab);
 		instrumentButton.locked = Image ("Locked", prefab);
 		instrumentButton.locked.sprite = new Sprite { name = "lock" };
@@ -259,31 +253,25 @@ public static class Scenes
 
 	private static void BuildRecordings ()
 	{
-		// MusicPlayer's static fields find these when it is first touched.
-		GameObject handlerObject = new GameObject ("YourRecordingButtonHander");
-		YourRecordingButtonHander handler = null;
-		Button ("Play", () => handler.HandlePlayButton ());
-		Button ("Pause", () => handler.HandlePauseButton ());
-		Button ("Delete", () => handler.HandleDeleteButton ());
-		handler = handlerObject.AddComponent<YourRecordingButtonHander> ();
+		// MusicPlayer's static fields find these when it is first touched, by the handler's Awake.
+		YourRecordingButtonHander handler = Add<YourRecordingButtonHander> ("YourRecordingButtonHander");
+		Button ("Play", handler.HandlePlayButton);
+		Button ("Pause", handler.HandlePauseButton);
+		Button ("Delete", handler.HandleDeleteButton);
 		Button ("Back", handler.HandleBackButton);
 
-		GameObject scrollView = new GameObject ("ScrollView");
-		scrollView.AddComponent<ScrollRect> ();
-		CreateScrollRecordings creator = scrollView.AddComponent<CreateScrollRecordings> ();
-		creator.contentPanel = new GameObject ("Content").transform;
-		creator.contentPanel.SetParent (scrollView.transform, false);
-
-		GameObject prefab = new GameObject ("RecordingButton");
-		prefab.AddComponent<Image> ();
+		Transform content;
+		CreateScrollRecordings creator = ScrollView<CreateScrollRecordings> (out content);
+		creator.contentPanel = content;
+		GameObject prefab = ListEntry ("RecordingButton");
 		RecordingButton recordingButton = prefab.AddComponent<RecordingButton> ();
-		recordingButton.button = prefab.AddComponent<Button> ();
-		recordingButton.nameLabel = Label ("Name", "", prefab);
+		recordingButton.button = prefab.GetComponent<Button> ();
+		recordingButton.nameLabel = prefab.GetComponentInChildren<Text> ();
 		Engine.MakePrefab (prefab);
 		creator.recordingsButton = prefab;
 
 		Add<RecordingsInitializer> ("RecordingsManager");
-		Scrollbar (scrollView);
+		Scrollbar (creator.gameObject);
 		Image ("Background");
 		Add<MusicPlayer> ("MusicPlayer");
 		VersionControlRecordings skin = Add<VersionControlRecordings> ("VersionControlRecordings");
@@ -310,6 +298,25 @@ public static class Scenes
 		skin.buttons = Skins ("day button");
 		skin.roundButtons = Skins ("check button");
 		skin.backgrounds = Skins ("background");
+	}
+
+	/// <summary>The ScrollView with its content panel, and the script that fills it.</summary>
+	private static T ScrollView<T> (out Transform contentPanel) where T : Component
+	{
+		GameObject scrollView = new GameObject ("ScrollView");
+		scrollView.AddComponent<ScrollRect> ();
+		contentPanel = new GameObject ("Content").transform;
+		contentPanel.SetParent (scrollView.transform, false);
+		return scrollView.AddComponent<T> ();
+	}
+
+	/// <summary>A list's entry, to be copied: its image, button and name label.</summary>
+	private static GameObject ListEntry (string name)
+	{
+		GameObject entry = Image (name).gameObject;
+		entry.AddComponent<Button> ();
+		Label ("Name", "", entry);
+		return entry;
 	}
 
 	private static T Add<T> (string name, GameObject parent = null) where T : Component

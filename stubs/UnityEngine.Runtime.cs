@@ -40,6 +40,7 @@ namespace UnityEngine
 	/// <summary>Kept in the file PlayerPrefs.txt under persistentDataPath, one "key type value" a line.</summary>
 	public static class PlayerPrefs
 	{
+		private static readonly object sync = new object ();
 		private static Dictionary<string, string> values;
 		private static string loadedFrom;
 
@@ -65,7 +66,7 @@ namespace UnityEngine
 
 		public static bool HasKey (string key)
 		{
-			lock (typeof(PlayerPrefs)) {
+			lock (sync) {
 				return Values.ContainsKey (key);
 			}
 		}
@@ -83,7 +84,7 @@ namespace UnityEngine
 
 		public static string GetString (string key, string defaultValue = "")
 		{
-			lock (typeof(PlayerPrefs)) {
+			lock (sync) {
 				string value;
 				return Values.TryGetValue (key, out value) ? value : defaultValue;
 			}
@@ -91,7 +92,7 @@ namespace UnityEngine
 
 		public static void SetString (string key, string value)
 		{
-			lock (typeof(PlayerPrefs)) {
+			lock (sync) {
 				Values [key] = value;
 				Directory.CreateDirectory (Application.persistentDataPath);
 				List<string> lines = new List<string> ();

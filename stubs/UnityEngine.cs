@@ -501,7 +501,7 @@ namespace UnityEngine
 				Kill (child.gameObject);
 			}
 			objects.Remove (go);
-			coroutines.RemoveAll (c => c.owner.gameObject == go);
+			coroutines.RemoveAll (c => (object)c.owner.gameObject == go);
 		}
 
 		private static GameObject Root (GameObject go)

@@ -473,19 +473,9 @@ namespace UnityEngine
 			return copy;
 		}
 
-		private static List<MonoBehaviour> LiveScripts ()
+		private static MonoBehaviour[] LiveScripts ()
 		{
-			List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
-			foreach (GameObject go in objects.ToArray ()) {
-				if (go.activeInHierarchy) {
-					foreach (Component c in go.components) {
-						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) {
-							scripts.Add ((MonoBehaviour)c);
-						}
-					}
-				}
-			}
-			return scripts;
+			return Array.FindAll (Object.FindObjectsOfType<MonoBehaviour> (), script => script.enabled);
 		}
 
 		private static void Kill (GameObject go)

@@ -128,7 +128,10 @@ public static class Scenes
 			break;
 		default:
 			Console.WriteLine ("no scene " + scene);
-			break;
+			return;
+		}
+		if (scene != "Comercial") {
+			Add<BackButtonExit> ("BackButtonExit");
 		}
 	}
 
@@ -144,7 +147,6 @@ public static class Scenes
 		}
 		Add<MainAd> ("MainAd");
 		Add<BannerAd> ("BannerAd");
-		Add<BackButtonExit> ("BackButtonExit");
 		Add<NotificationsScript> ("NotificationsScript");
 		Add<AnalyticsTracker> ("AnalyticsTracker").prefabs = AnalyticsPrefabs ();
 		Add<InternetConnectionsUtils> ("InternetConnectionsUtils").address = ConnectionCheckAddress;
@@ -218,7 +220,6 @@ public static class Scenes
 		skin.sliders = Skins ("scrollbar");
 		skin.backgrounds = Skins ("background");
 		Add<PlaySongsAd> ("PlaySongsAd");
-		Add<BackButtonExit> ("BackButtonExit");
 	}
 
 	private static void BuildInstruments ()

@@ -250,10 +250,13 @@ public class JobTests
 		using Host host = new Host ();
 		host.Send ("click Songs", "back");
 		string piano = host.Show ();
+		host.Send ("click Instruments", "back");
+		string fromInstruments = host.Show ();
 		host.Send ("back", "show");
 		string output = host.ReadUntil ("Application: quit");
 
 		Assert.StartsWith ("== PianoScene ==", piano);
+		Assert.StartsWith ("== PianoScene ==", fromInstruments);
 		Assert.DoesNotContain ("== PianoScene ==", output);
 		Assert.Equal (1, Count (host.Output, "Ads: banner loaded"));
 		Assert.DoesNotContain ("Exception", host.Output);

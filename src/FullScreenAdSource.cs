@@ -45,8 +45,8 @@ public class FullScreenAdSource : MonoBehaviour, IFullScreenAdSource
 	{
 		
 		if (!wasRequest) {
-			RequestInterstitial (true);
 			wasRequest = true;
+			RequestInterstitial (true);
 		}
 
 	}
@@ -140,6 +140,8 @@ public class FullScreenAdSource : MonoBehaviour, IFullScreenAdSource
 	{
 		print ("HandleInterstitialFailedToLoad event received with message: "
 		+ args.Message);
+		// No ad is on its way any more, so the next RequestInterstitial asks again.
+		wasRequest = false;
 	}
 
 	public void HandleInterstitialOpened (object sender, EventArgs args)

@@ -1,10 +1,10 @@
 /*
  * Shows a top smart banner and full-screen interstitial ads, with ad unit ids chosen from the game
  * version read in Start. Start requests the banner once per app run and an interstitial. On
- * PlaySongsMenu it also tries to show the interstitial at once. Update shows the banner every
- * frame. In PianoScene with no song selected, Update requests and shows a fresh interstitial every
- * INTERSTITIAL_TIME seconds. Each request replaces the stored ad object and subscribes every event
- * before loading, and each handler only logs.
+ * PlaySongsMenu it first shows the interstitial requested before, if it has loaded. Update shows the
+ * banner every frame. In PianoScene with no song selected, Update shows the loaded interstitial and
+ * requests a fresh one every INTERSTITIAL_TIME seconds. Each request replaces the stored ad object
+ * and subscribes every event before loading, and each handler only logs.
  */
 using UnityEngine;
 
@@ -18,8 +18,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
 	private GoogleMobileAdsDemoScript instance;
 
-	private BannerView bannerView;
-	private InterstitialAd interstitial;
+	/// <summary>
+	/// Static, so they survive scene loads: every instance shows the one banner, and the interstitial
+	/// requested on one scene can be shown on the next.
+	/// </summary>
+	private static BannerView bannerView;
+	private static InterstitialAd interstitial;
 
 	/// <summary>
 	/// Copied from PianoTouchScript.version in Start; only 1, 2 and 3 select an ad unit id, and any
@@ -48,11 +52,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		// Must be read before any request, because both request methods switch on it.
 		version = PianoTouchScript.version;
 
-		// A request followed at once by a show displays an ad only if one is already loaded,
-		// because loading completes later; otherwise ShowInterstitial just logs.
+		// Shows the interstitial requested on an earlier scene; loading completes later than a
+		// request, so one requested here could not be shown yet.
 		if (Application.loadedLevelName.Equals("PlaySongsMenu"))
 		{
-			RequestInterstitial ();
 			ShowInterstitial();
 		}
 
@@ -77,8 +80,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		// first qualifying frame.
 		if (SongVariables.currentSongId == -1 && timer >= INTERSTITIAL_TIME && Application.loadedLevelName.Equals("PianoScene"))
 		{
-			RequestInterstitial ();
 			ShowInterstitial ();
+			RequestInterstitial ();
 			timer = 0;
 		}
 	}

@@ -292,6 +292,7 @@ public class JobTests
 		Assert.Contains ("image Category0: category button 3", menu);
 		Assert.Contains ("image Scrollbar: scrollbar 3", menu);
 		Assert.Contains ("Ads: banner failed to load", output);
+		Assert.True (Count (output, "Ads: interstitial failed to load") > 1, "a failed interstitial is asked for again");
 		Assert.DoesNotContain ("Notification:", output);
 	}
 }

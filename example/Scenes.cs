@@ -254,7 +254,6 @@ public static class Scenes
 
 	private static void BuildRecordings ()
 	{
-		// MusicPlayer's static fields find these when it is first touched, by the handler's Awake.
 		YourRecordingButtonHander handler = Add<YourRecordingButtonHander> ("YourRecordingButtonHander");
 		Button ("Play", handler.HandlePlayButton);
 		Button ("Pause", handler.HandlePauseButton);

@@ -8,7 +8,7 @@ public class BackButtonExit : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			if (SongVariables.currentSongId == -1 && Application.loadedLevelName.Equals("PianoScene")){
 				Application.Quit();
 			}

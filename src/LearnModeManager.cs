@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using UnityEngine;
-public class LearnModeManager : MonoBehaviour
+public class LearnModeManager
 {
 	List<NoteRect> _noteRects;
 
 	bool[] _shouldBePlayed;
 	bool[] _correctlyPlayed;
+
+	volatile bool _isStopped;
 
 	public LearnModeManager (List<NoteRect> noteRects)
 	{
@@ -20,6 +22,11 @@ public class LearnModeManager : MonoBehaviour
 	public void SetCorrectlyPlayedArray (ref bool[] correctlyPlayed)
 	{
 		_correctlyPlayed = correctlyPlayed;
+	}
+
+	public void Stop ()
+	{
+		_isStopped = true;
 	}
 
 	public void Start ()
@@ -40,9 +47,9 @@ public class LearnModeManager : MonoBehaviour
 	private void PlayRects (List<NoteRect> notesToPlay)
 	{
 		SetShouldBePlayedFlags (notesToPlay, true);
-		while (!AreNotesCorrectlyPlayed (notesToPlay)) { }
+		while (!_isStopped && !AreNotesCorrectlyPlayed (notesToPlay)) { }
 
-		while (AreNotesCorrectlyPlayed (notesToPlay)) { }
+		while (!_isStopped && AreNotesCorrectlyPlayed (notesToPlay)) { }
 
 		SetShouldBePlayedFlags (notesToPlay, false);
 	}

@@ -14,7 +14,7 @@ public class MusicPlayer : MonoBehaviour
 
 	private int _songId = -1;
 
-	private string filepath = Application.persistentDataPath + "/records/";
+	private string filepath;
 	private string _stringNotes;
 
 	private FileInfo file;
@@ -32,14 +32,22 @@ public class MusicPlayer : MonoBehaviour
 
 
 
-	public static Button play = GameObject.Find ("Play").GetComponent<Button> ();
-	public static Button pause = GameObject.Find ("Pause").GetComponent<Button> ();
-	public static Button delete = GameObject.Find ("Delete").GetComponent<Button> ();
+	/// <summary>
+	/// The recordings scene's buttons, found by Play: no scene lookup is allowed in an initializer.
+	/// </summary>
+	public static Button play;
+	public static Button pause;
+	public static Button delete;
 
-	public static MusicPlayer PLAYER = new MusicPlayer ();
+	/// <summary>
+	/// The recordings scene's player, set by its Awake.
+	/// </summary>
+	public static MusicPlayer PLAYER;
 
 	public void Awake ()
 	{
+		PLAYER = this;
+		filepath = Application.persistentDataPath + "/records/";
 		CSharpSynthScript.ShortMessage (193, SongVariables.currentInstrumentId, 0);
 	}
 
@@ -162,7 +170,7 @@ public class MusicPlayer : MonoBehaviour
 			}
 		}
 
-		if (notes [notes.Count - 1].IsMuted) {
+		if (notes.Count == 0 || notes [notes.Count - 1].IsMuted) {
 			_isFinished = true;
 		}
 	}
@@ -182,7 +190,7 @@ public class MusicPlayer : MonoBehaviour
 
 		int index = 0;
 		foreach (var item in split) {
-			if (!item.Equals (string.Empty) && !item.Equals (' ')) {
+			if (!item.Equals (string.Empty) && !item.Equals (" ")) {
 				noteAndTimeDictionary.Add (index++, item);
 			}
 		}
@@ -199,7 +207,7 @@ public class MusicPlayer : MonoBehaviour
 				notes.Add (note);
 			} else if (noteOn.Equals ("Off")) {
 				for (int index2 = 0; index2 < notes.Count; index2++) {
-					if (!notes [index2].IsEndTimeSet && notes [index2].Start < timeStamp) {
+					if (!notes [index2].IsEndTimeSet && notes [index2].Start < timeStamp && notes [index2].MidiId == midiNote) {
 						notes [index2].End = timeStamp;
 						notes [index2].IsEndTimeSet = true;
 					}

@@ -32,7 +32,7 @@ public class NoteRectsUtils : MonoBehaviour
 
 			int index = 0;
 			foreach (var item in split) {
-				if (!item.Equals (string.Empty) && !item.Equals (' ')) {
+				if (!item.Equals (string.Empty) && !item.Equals (" ")) {
 					noteAndTimeDictionary.Add (index++, item);
 				}
 			}
@@ -57,10 +57,10 @@ public class NoteRectsUtils : MonoBehaviour
 						noteRectFirst.EndTime = noteRectFirst.PlayTime + (int)(220 * oneBeatTime);
 						noteRects.Add (noteRectFirst);
 					} 
-					//when note is Off command then we need to search for square which hasn't got End Time set and give it End Time
+					//when note is Off command then we need to search for square of its key which hasn't got End Time set and give it End Time
 					else if (noteOn.Equals ("Off") || (noteOn.Equals ("On") && velocity.Equals ("v=0"))) {
 						for (int index2 = 0; index2 < noteRects.Count; index2++) {
-							if (!noteRects [index2].IsEndTimeSet && noteRects [index2].PlayTime < timeStamp * oneBeatTime) {
+							if (!noteRects [index2].IsEndTimeSet && noteRects [index2].PlayTime < timeStamp * oneBeatTime && noteRects [index2].ParentKeyId == id) {
 								noteRects [index2].EndTime = (int)(timeStamp * oneBeatTime);
 								noteRects [index2].IsEndTimeSet = true;
 							}

@@ -33,6 +33,7 @@ public class PianoTouchScript : MonoBehaviour
 	private SongModel song;
 	private List<NoteRect> noteRects;
 	private PlayModeManager playModeManager;
+	private LearnModeManager learnModeManager;
 
 	private bool[] shouldBePlayed = new bool[88];
 	private bool[] correctlyPlayed = new bool[88];
@@ -74,16 +75,19 @@ public class PianoTouchScript : MonoBehaviour
 			StartSong ();
 		}
 		if (playModeManager != null) {
-			foreach (NoteRect note in noteRects) {
-				if (note.IsActivated) {
-					note.Rect = new Rect (note.ParentKeyId, (note.Progress + 1) / 2 * animationSpaceSize, 1, note.Height);
+			// The play mode's timer moves the notes on another thread.
+			lock (noteRects) {
+				foreach (NoteRect note in noteRects) {
+					if (note.IsActivated) {
+						note.Rect = new Rect (note.ParentKeyId, (note.Progress + 1) / 2 * animationSpaceSize, 1, note.Height);
+					}
 				}
-			}
-			if (SongVariables.listen) {
-				SoundKeysToBePlayed ();
-			}
-			if (playModeManager.IsGameFinished ()) {
-				FinishSong ();
+				if (SongVariables.listen) {
+					SoundKeysToBePlayed ();
+				}
+				if (playModeManager.IsGameFinished ()) {
+					FinishSong ();
+				}
 			}
 		}
 		if (isLearningFinished) {
@@ -99,7 +103,7 @@ public class PianoTouchScript : MonoBehaviour
 	private void StartSong ()
 	{
 		if (SongVariables.learn) {
-			LearnModeManager learnModeManager = new LearnModeManager (noteRects);
+			learnModeManager = new LearnModeManager (noteRects);
 			learnModeManager.SetShouldBePlayedArray (ref shouldBePlayed);
 			learnModeManager.SetCorrectlyPlayedArray (ref correctlyPlayed);
 			Thread learning = new Thread (() => {
@@ -131,6 +135,7 @@ public class PianoTouchScript : MonoBehaviour
 
 	private void FinishSong ()
 	{
+		playModeManager.Stop ();
 		playModeManager = null;
 		PlaySongsAd.EnableAds ();
 		if (SongVariables.listen) {
@@ -139,6 +144,19 @@ public class PianoTouchScript : MonoBehaviour
 			SongVariables.resultScore = noteRectsUtils.CountScore (noteRects);
 			SongVariables.resultStars = noteRectsUtils.CountStars (noteRects);
 			Application.LoadLevel ("ResultScene");
+		}
+	}
+
+	/// <summary>
+	/// Leaving the scene mid-song ends the song's timer or learning thread.
+	/// </summary>
+	void OnDestroy ()
+	{
+		if (playModeManager != null) {
+			playModeManager.Stop ();
+		}
+		if (learnModeManager != null) {
+			learnModeManager.Stop ();
 		}
 	}
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class PlayModeManager : MonoBehaviour
+public class PlayModeManager
 {
     private List<NoteRect> _noteRects;
     private float _oneBeatMultiplier;
@@ -18,6 +18,7 @@ public class PlayModeManager : MonoBehaviour
     private bool[] _correctrlyPlayed;
     private int _playPosition;
     private int[] _pointProgress;
+    private System.Timers.Timer _timer;
 
     public PlayModeManager(List<NoteRect> noteRects, float oneBeatMultiplier, int animationSpaceSize, int beatsPerAnimationSpace, int currentTime = 1600)
     {
@@ -31,20 +32,29 @@ public class PlayModeManager : MonoBehaviour
 
     public void Start()
     {
-        var timer = new System.Timers.Timer();
-        timer.Elapsed += new System.Timers.ElapsedEventHandler(TimerPlayMethod);
-        timer.Interval = _timerInterval;
-        timer.Enabled = true;
+        _timer = new System.Timers.Timer();
+        _timer.Elapsed += new System.Timers.ElapsedEventHandler(TimerPlayMethod);
+        _timer.Interval = _timerInterval;
+        _timer.Enabled = true;
     }
 
+    public void Stop()
+    {
+        _timer.Dispose();
+    }
+
+    // Runs on a thread-pool thread: the notes are locked while it moves them, as the game loop does.
     private void TimerPlayMethod(object source, System.Timers.ElapsedEventArgs e)
     {
-        _currentTime += (int)(_timerInterval * _slow);
-        if (_noteRects[_noteRects.Count - 1].Progress > 1)
+        lock (_noteRects)
         {
-            _isGameFinished = true;
+            _currentTime += (int)(_timerInterval * _slow);
+            if (_noteRects[_noteRects.Count - 1].Progress > 1)
+            {
+                _isGameFinished = true;
+            }
+            UpdateNoteState();
         }
-        UpdateNoteState();
     }
 
     private void UpdateNoteState()

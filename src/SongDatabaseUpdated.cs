@@ -47,6 +47,8 @@ public class SongDatabaseUpdated : MonoBehaviour, ISongSource
 
             }
         }
+        // The songs are read and saved in the persistent copies.
+        filesInformations = Directory.CreateDirectory(Application.persistentDataPath + "/songs/").GetFiles("*.txt");
     }
 
     public static SongDatabaseUpdated Instance()
@@ -127,6 +129,13 @@ public class SongDatabaseUpdated : MonoBehaviour, ISongSource
             {
                 songs[i] = song;
             }
+        }
+        if (!songs.Contains(song))
+        {
+            // A new song is saved in a file of its own.
+            songs.Add(song);
+            Array.Resize(ref filesInformations, songs.Count);
+            filesInformations[songs.Count - 1] = new FileInfo(Path.Combine(Application.persistentDataPath + "/songs/", song.Id + ".txt"));
         }
         SaveAllSongs(songs);
     }

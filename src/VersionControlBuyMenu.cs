@@ -14,11 +14,11 @@ public class VersionControlBuyMenu : MonoBehaviour
 	{
 		GameObject.Find ("BuyButton").GetComponent<Button> ().image.sprite = buttons [PianoTouchScript.version];
 
-		// Only versions 1 and 2 replace the background; any other value keeps the scene's own.
+		// Versions 1 to 3 replace the background; version 0 keeps the scene's own.
 		if (PianoTouchScript.version == 1) {
 			GameObject.Find ("Background").GetComponent<Image> ().color = Color.white;
 			GameObject.Find ("Background").GetComponent<Image> ().sprite = backgrounds [PianoTouchScript.version];
-		} else if (PianoTouchScript.version == 2) {
+		} else if (PianoTouchScript.version == 2 || PianoTouchScript.version == 3) {
 			GameObject.Find ("Background").GetComponent<Image> ().color = Color.white;
 			GameObject.Find ("Background").GetComponent<Image> ().sprite = backgrounds [PianoTouchScript.version];
 		}

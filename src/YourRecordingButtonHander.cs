@@ -10,6 +10,11 @@ public class YourRecordingButtonHander : MonoBehaviour
     {
         clickSoundSource = gameObject.AddComponent<AudioSource>();
         clickSoundSource.clip = Resources.Load("MenuSounds/Button1") as AudioClip;
+    }
+
+    void Start()
+    {
+        // MusicPlayer's Awake sets the player, and every Awake runs before the first Start.
         player = MusicPlayer.PLAYER;
     }
 

@@ -201,6 +201,12 @@ namespace UnityEngine
 		{
 			return Engine.keys.Contains (key);
 		}
+
+		/// <summary>The host presses a key for one frame, so it goes down on that frame.</summary>
+		public static bool GetKeyDown (KeyCode key)
+		{
+			return Engine.keys.Contains (key);
+		}
 	}
 
 	public static class Time

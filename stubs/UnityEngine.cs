@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (the host program, not rebuilt): the scene objects and components the
 // scripts use, and Engine, through which a host builds scenes, runs frames and loads levels with Unity's
 // order: a scene's objects are all built, then Awake runs on each, then Start before its first Update;
-// coroutines step after Update; Destroy and LoadLevel take effect at the end of the frame.
+// coroutines step after Update; Destroy and LoadLevel take effect at the end of the frame, with OnDestroy
+// on each script that woke.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -485,6 +486,9 @@ namespace UnityEngine
 			}
 			go.destroyed = true;
 			foreach (Component c in go.components) {
+				if (c.awoken && c is MonoBehaviour) {
+					Send ((MonoBehaviour)c, "OnDestroy");
+				}
 				c.destroyed = true;
 			}
 			foreach (Transform child in go.transform.children.ToArray ()) {

@@ -190,6 +190,22 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ATakeSoundsEachKeyTillItsOwnReleaseAndATakeOfReleasesAloneEnds ()
+	{
+		using Host host = new Host ();
+		host.Send ("press 62", "click Record", "release 62", "click Stop",
+			"click Record", "press 60", "press 64", "wait 0.2", "release 60", "wait 1", "release 64", "click Stop",
+			"click Recordings", "wait 0.1", "click record1001", "click Play", "wait 0.6");
+		string chord = host.Show ();
+		host.Send ("wait 1.5", "click record1000", "click Play", "wait 0.3");
+		string releases = host.Show ();
+		host.Quit ();
+
+		Assert.Contains ("button Play (off)", chord);
+		Assert.Contains ("button Play\n", releases);
+	}
+
+	[Fact]
 	public void ThePlannerKeepsAWeeklyReminderForEachDayOn ()
 	{
 		using Host host = new Host ();

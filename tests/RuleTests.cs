@@ -16,13 +16,13 @@ public class NoteRectsUtilsTests
 	private readonly NoteRectsUtils utils = new NoteRectsUtils ();
 
 	[Fact]
-	public void AnOnLineOpensANoteAndAnOffLineOrNoVelocityClosesTheOnesOpenBeforeIt ()
+	public void AnOnLineOpensANoteAndAnOffLineOrNoVelocityClosesTheOneOpenOnItsKey ()
 	{
 		List<NoteRect> notes = utils.GenerateNotesFromString (
-			"0 On ch=1 n=60 v=80\n100 On ch=1 n=64 v=80\n300 Off ch=1 n=60 v=0\nskipped line\n400 On ch=1 n=67 v=80\n500 On ch=1 n=67 v=0", 2);
+			"0 On ch=1 n=60 v=80\n100 On ch=1 n=64 v=80\n300 Off ch=1 n=60 v=0\nskipped line\n400 On ch=1 n=67 v=80\n500 On ch=1 n=67 v=0\n600 Off ch=1 n=64 v=0", 2);
 
 		Assert.Equal (new int[] { 0, 200, 800 }, notes.Select (n => n.PlayTime));
-		Assert.Equal (new int[] { 600, 600, 1000 }, notes.Select (n => n.EndTime));
+		Assert.Equal (new int[] { 600, 1200, 1000 }, notes.Select (n => n.EndTime));
 		Assert.Equal (new int[] { 23, 25, 27 }, notes.Select (n => n.ParentKeyId));
 	}
 

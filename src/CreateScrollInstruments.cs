@@ -49,10 +49,10 @@ public class CreateScrollInstruments : MonoBehaviour
         // Integer division: 25 instruments give parts 5, and 24 give 4.
         int parts = instrumentViewList.Count / instrumentsPerPage;
 
-        GameObject[] recordingsButtons = GameObject.FindGameObjectsWithTag("instrument-button");
-        foreach (var recordingsButton in recordingsButtons)
+        GameObject[] instrumentsButtons = GameObject.FindGameObjectsWithTag("instrument-button");
+        foreach (var instrumentsButton in instrumentsButtons)
         {
-            Destroy(recordingsButton.gameObject);
+            Destroy(instrumentsButton.gameObject);
         }
 
         int instrumentEndIndex;
@@ -70,12 +70,12 @@ public class CreateScrollInstruments : MonoBehaviour
     }
 
 
-    IEnumerator DelayedGenerateButtons(float time, int indexBegin, int instrumentCount)
+    IEnumerator DelayedGenerateButtons(float time, int indexBegin, int indexEnd)
     {
         // Even a zero wait resumes on a later frame, after the buttons destroyed above are gone.
         yield return new WaitForSeconds(time);
 
-        for (int i = indexBegin; i < instrumentCount; i++)
+        for (int i = indexBegin; i < indexEnd; i++)
         {
             GameObject newButton = Instantiate(instrumentButton) as GameObject;
 
@@ -99,7 +99,7 @@ public class CreateScrollInstruments : MonoBehaviour
             newButton.tag = "instrument-button";
 
             //after all buttons are generated - play opening sound
-            if (i == instrumentCount - 1)
+            if (i == indexEnd - 1)
             {
                 // Plays only when the last key of the range is built; an empty range plays
                 // nothing.

@@ -14,7 +14,7 @@ public class InstrumentInitializer : MonoBehaviour
 
 	private List<InstrumentsModel> instruments;
 
-	private CreateScrollInstruments creator1;
+	private CreateScrollInstruments creator;
 	
 	
 	// Use this for initialization
@@ -25,14 +25,14 @@ public class InstrumentInitializer : MonoBehaviour
 	
 	public void Initialize(int part = 0)
 	{
-		creator1 = GameObject.Find("ScrollView").GetComponent<CreateScrollInstruments>();
+		creator = GameObject.Find("ScrollView").GetComponent<CreateScrollInstruments>();
 		
-		ScrollRect scroll1 = GameObject.Find("ScrollView").GetComponent<ScrollRect>();
+		ScrollRect scroll = GameObject.Find("ScrollView").GetComponent<ScrollRect>();
 
-		creator1.FillButtonList (getAllInstrumentModels (), scroll1, part);
+		creator.FillButtonList (getAllInstrumentModels (), scroll, part);
 
 		// A value of 0 scrolls back to the left edge for each newly filled page.
-		scroll1.horizontalNormalizedPosition = 0;
+		scroll.horizontalNormalizedPosition = 0;
 	}
 	
 	
@@ -41,14 +41,14 @@ public class InstrumentInitializer : MonoBehaviour
 		var txt = Resources.Load("GM Bank/gm.txt") as TextAsset; 
 		var text = System.Text.Encoding.ASCII.GetString(txt.bytes);
 		
-		var byteArrayInstruments  = text.Split('\n');
+		var instrumentLines  = text.Split('\n');
 		var instrumentList = new Dictionary<int, InstrumentsModel>();
 		
 		// Starts at 1 to skip the first line, and the line index becomes the dictionary key, so
 		// keys run 1..lineCount-1.
-		for (int i = 1; i < byteArrayInstruments.Length; i++)
+		for (int i = 1; i < instrumentLines.Length; i++)
 		{
-			string [] instrumentSplit = byteArrayInstruments[i].Split('/');
+			string [] instrumentSplit = instrumentLines[i].Split('/');
 			
 			InstrumentsModel instrument = new InstrumentsModel();
 			

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class RecordingsInitializer : MonoBehaviour
 {
-    private List<RecordingsModel> instruments;
+    private List<RecordingsModel> recordings;
     private CreateScrollRecordings creator;
 
     private string filepath;
@@ -46,10 +46,10 @@ public class RecordingsInitializer : MonoBehaviour
         int order = 0;
         foreach (FileInfo file in fileInformations)
         {
-            RecordingsModel instrToAdd = new RecordingsModel();
-            instrToAdd.name = file.Name.Remove(file.Name.Length - 4);
-            instrToAdd.id = int.Parse(instrToAdd.name.Substring(6));
-            recordings.Add(order, instrToAdd);
+            RecordingsModel recordingToAdd = new RecordingsModel();
+            recordingToAdd.name = file.Name.Remove(file.Name.Length - 4);
+            recordingToAdd.id = int.Parse(recordingToAdd.name.Substring(6));
+            recordings.Add(order, recordingToAdd);
             order++;
         }
         CreateScrollRecordings creator = GameObject.Find("ScrollView").GetComponent<CreateScrollRecordings>();

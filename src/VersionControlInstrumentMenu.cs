@@ -14,11 +14,11 @@ public class VersionControlInstrumentMenu : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Image image = GameObject.Find ("Left").GetComponent<Image> ();
-		image.sprite = back [PianoTouchScript.version];
+		Image leftImage = GameObject.Find ("Left").GetComponent<Image> ();
+		leftImage.sprite = back [PianoTouchScript.version];
 	
-		Image image2 = GameObject.Find ("Right").GetComponent<Image> ();
-		image2.sprite = back [PianoTouchScript.version];
+		Image rightImage = GameObject.Find ("Right").GetComponent<Image> ();
+		rightImage.sprite = back [PianoTouchScript.version];
 
 		if (PianoTouchScript.version == 1) {
 			// White is set first so the Image tint leaves the new sprite's colours unchanged;

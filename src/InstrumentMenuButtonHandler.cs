@@ -57,9 +57,7 @@ public class InstrumentMenuButtonHandler : MonoBehaviour {
 		{
 			currentPart++;
 			initializer.Initialize (currentPart);
-			// This literal must stay equal to numberOfParts, or the Right button is never disabled
-			// at the last page.
-			if (currentPart == 5)
+			if (currentPart == numberOfParts)
 			{
 				GameObject.Find("Right").GetComponent<Button>().interactable = false;
 			}

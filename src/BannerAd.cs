@@ -42,9 +42,8 @@ public class BannerAd  : MonoBehaviour
 	/// Request Banners from the Google Mobile Ads Unified Platform
 	private void RequestBanner()
 	{
-		string usedId = string.Empty;
 		// Returns an empty id for versions other than 0, 1 and 2.
-		usedId = AdsVariables.GetBannerId();
+		string usedId = AdsVariables.GetBannerId();
 		
 		bannerView = new BannerView(usedId, AdSize.SmartBanner, AdPosition.Top);
 		// Register for ad events.

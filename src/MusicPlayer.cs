@@ -53,7 +53,7 @@ public class MusicPlayer : MonoBehaviour
 
 	public void DeleteSong (int songId)
 	{
-		FileInfo file = new FileInfo ((filepath + "record" + songId + ".txt"));
+		FileInfo file = new FileInfo (filepath + "record" + songId + ".txt");
 		Debug.Log (file.ToString ());
 		if (file.Exists) {
 			Debug.Log ("delete");
@@ -141,7 +141,7 @@ public class MusicPlayer : MonoBehaviour
 			lastFileNumberString = "record" + id;
 		}
 
-		file = new FileInfo ((filepath + lastFileNumberString + ".txt"));
+		file = new FileInfo (filepath + lastFileNumberString + ".txt");
 		StreamReader sr = file.OpenText ();
 		string instrumentTxt = sr.ReadLine ();
 		string[] instrumentTable = instrumentTxt.Split ('.');

@@ -84,11 +84,11 @@ public class NoteRectsUtils : MonoBehaviour
 	 * */
 	public void CalculateNoteSize (List<NoteRect> noteRects, int animationSpaceSize, int beatsPerAnimationSpace)
 	{
-		float conversionRatio = (float)animationSpaceSize / (float)beatsPerAnimationSpace;
+		float conversionRatio = (float)animationSpaceSize / beatsPerAnimationSpace;
 
 		foreach (NoteRect rect in noteRects) {
 			int countedTime = rect.EndTime - rect.PlayTime;
-			rect.Height = (float)(countedTime * conversionRatio);
+			rect.Height = countedTime * conversionRatio;
 		}
 	}
 
@@ -119,7 +119,7 @@ public class NoteRectsUtils : MonoBehaviour
 				correct++;
 			}
 		}
-		return (int)(((float)correct / (float)noteRects.Count) * 100);
+		return (int)((float)correct / noteRects.Count * 100);
 	}
 	public int CountStars(List<NoteRect> noteRects)
 	{

@@ -152,17 +152,15 @@ public class NotificationsScript : MonoBehaviour {
 	
 	private string GetRandomNotification (DayOfWeek dayOfWeek)
 	{
-		System.Random r = random;
-
 		int randomNumber;
 
 		switch (dayOfWeek) 
 		{
 			// Next's upper bound is exclusive, so the index always stays within the list.
-			case DayOfWeek.Friday: randomNumber = r.Next(0, notifTextsFriday.Length); return notifTextsFriday[randomNumber];
-			case DayOfWeek.Saturday: randomNumber = r.Next(0, notifTextsSaturday.Length); return notifTextsSaturday[randomNumber];
+			case DayOfWeek.Friday: randomNumber = random.Next(0, notifTextsFriday.Length); return notifTextsFriday[randomNumber];
+			case DayOfWeek.Saturday: randomNumber = random.Next(0, notifTextsSaturday.Length); return notifTextsSaturday[randomNumber];
 		
-			default: randomNumber = r.Next(0, notifTextsRegular.Length); return notifTextsRegular[randomNumber];
+			default: randomNumber = random.Next(0, notifTextsRegular.Length); return notifTextsRegular[randomNumber];
 		}
 	}
 }

@@ -68,12 +68,12 @@ public class SchedulerButtonHandler : MonoBehaviour {
     /// It then schedules a fresh weekly reminder if the day is on.
     /// </summary>
     private void SetNotifications(int dayId, bool isOn, DateTime time) {
-        SchedulerNotificationUtil _schedulerNotificationUtil = new SchedulerNotificationUtil();
+        SchedulerNotificationUtil schedulerNotificationUtil = new SchedulerNotificationUtil();
         if (PlayerPrefs.GetInt("SchedulerDay" + dayId, 0) != 0) {
-            _schedulerNotificationUtil.CancelSchedulerNotification(dayId);
+            schedulerNotificationUtil.CancelSchedulerNotification(dayId);
         }
         if (isOn) {
-            _schedulerNotificationUtil.SetSchedulerNotification(dayId, time);
+            schedulerNotificationUtil.SetSchedulerNotification(dayId, time);
         }
     }
 
@@ -158,7 +158,7 @@ public class SchedulerButtonHandler : MonoBehaviour {
     }
 
     private string StringFromDate(DateTime date) {
-        return date.ToString("HH:mm");
+        return date.ToString(_timeFormat);
     }
 
     /// <summary>
@@ -168,9 +168,7 @@ public class SchedulerButtonHandler : MonoBehaviour {
     private DateTime DateFromProgressBar(float progress) {
         double exactHour = progress * 24f;
         int hour = (int)Math.Ceiling(exactHour);
-        string sourceToConvert = (hour.ToString() + ":00");
-        DateTime date = DateFromString(sourceToConvert);
-        return date;
+        return DateFromString(hour + ":00");
     }
 
     /// <summary>

@@ -45,9 +45,7 @@ public class SchedulerNotificationUtil : MonoBehaviour {
     }
 
     private DateTime AddHoursToDate(DateTime date, DateTime hoursToAdd) {
-        int hoursToAddAsInt = hoursToAdd.Hour;
-        date = date.AddHours(hoursToAddAsInt);
-        return date;
+        return date.AddHours(hoursToAdd.Hour);
     }
 
     /// <summary>
@@ -79,13 +77,11 @@ public class SchedulerNotificationUtil : MonoBehaviour {
                 date = date.AddDays(wantedDayId - 6);
                 break;
         }
-        date = AddOneWeekIfDateIsInThePast(date);
-        return date;
+        return AddOneWeekIfDateIsInThePast(date);
     }
 
     private DateTime AddOneWeekIfDateIsInThePast(DateTime date) {
-        DateTime localDateTime = DateTime.Now;
-        if (DateTime.Compare(date, localDateTime) <= 0) {
+        if (DateTime.Compare(date, DateTime.Now) <= 0) {
             return date.AddDays(7);
         }
         return date;

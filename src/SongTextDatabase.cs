@@ -51,8 +51,7 @@ public class SongTextDatabase : MonoBehaviour, ISongSource
 
     public List<SongModel> GetAllSongs()
     {
-        List<SongModel> songs = LoadAllFromDB();
-        return songs;
+        return LoadAllFromDB();
     }
 
     public SongModel GetSongById(int id)

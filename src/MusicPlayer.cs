@@ -206,10 +206,10 @@ public class MusicPlayer : MonoBehaviour
 				Note note = new Note (timeStamp, midiNote);
 				notes.Add (note);
 			} else if (noteOn.Equals ("Off")) {
-				for (int index2 = 0; index2 < notes.Count; index2++) {
-					if (!notes [index2].IsEndTimeSet && notes [index2].Start < timeStamp && notes [index2].MidiId == midiNote) {
-						notes [index2].End = timeStamp;
-						notes [index2].IsEndTimeSet = true;
+				for (int j = 0; j < notes.Count; j++) {
+					if (!notes [j].IsEndTimeSet && notes [j].Start < timeStamp && notes [j].MidiId == midiNote) {
+						notes [j].End = timeStamp;
+						notes [j].IsEndTimeSet = true;
 					}
 				}
 			}

@@ -59,10 +59,10 @@ public class NoteRectsUtils : MonoBehaviour
 					} 
 					//when note is Off command then we need to search for square of its key which hasn't got End Time set and give it End Time
 					else if (noteOn.Equals ("Off") || (noteOn.Equals ("On") && velocity.Equals ("v=0"))) {
-						for (int index2 = 0; index2 < noteRects.Count; index2++) {
-							if (!noteRects [index2].IsEndTimeSet && noteRects [index2].PlayTime < timeStamp * oneBeatTime && noteRects [index2].ParentKeyId == id) {
-								noteRects [index2].EndTime = (int)(timeStamp * oneBeatTime);
-								noteRects [index2].IsEndTimeSet = true;
+						for (int j = 0; j < noteRects.Count; j++) {
+							if (!noteRects [j].IsEndTimeSet && noteRects [j].PlayTime < timeStamp * oneBeatTime && noteRects [j].ParentKeyId == id) {
+								noteRects [j].EndTime = (int)(timeStamp * oneBeatTime);
+								noteRects [j].IsEndTimeSet = true;
 							}
 						}
 					}

@@ -35,6 +35,12 @@ sealed class Host : IDisposable
 		get { return output.ToString (); }
 	}
 
+	/// <summary>The saved preferences, as the game has written them.</summary>
+	public string Prefs ()
+	{
+		return File.ReadAllText (Path.Combine (SaveFolder, "PlayerPrefs.txt"));
+	}
+
 	public void Send (params string[] commands)
 	{
 		foreach (string command in commands) {

@@ -8,11 +8,6 @@ using Xunit;
 
 public class JobTests
 {
-	private static string Prefs (Host host)
-	{
-		return File.ReadAllText (Path.Combine (host.SaveFolder, "PlayerPrefs.txt"));
-	}
-
 	private static int Count (string text, string pattern)
 	{
 		return Regex.Matches (text, pattern).Count;
@@ -27,11 +22,11 @@ public class JobTests
 
 		Assert.StartsWith ("== PianoScene ==", screen);
 		Assert.Contains ("button Songs", screen);
-		Assert.Contains ("cash\t200", Prefs (host));
-		Assert.Contains ("song1\t1", Prefs (host));
-		Assert.Contains ("song3\t-1", Prefs (host));
-		Assert.Contains ("instrument24\t1", Prefs (host));
-		Assert.Contains ("instrument25\t-1", Prefs (host));
+		Assert.Contains ("cash\t200", host.Prefs ());
+		Assert.Contains ("song1\t1", host.Prefs ());
+		Assert.Contains ("song3\t-1", host.Prefs ());
+		Assert.Contains ("instrument24\t1", host.Prefs ());
+		Assert.Contains ("instrument25\t-1", host.Prefs ());
 		Assert.True (File.Exists (Path.Combine (host.SaveFolder, "database.txt")));
 		Assert.Equal (13, Count (output, "Notification: repeating id=1[67]"));
 		Assert.Contains ("Ads: banner loaded (YOUR_BANNER_AD_UNIT_ID_1)", output);
@@ -109,7 +104,7 @@ public class JobTests
 		Assert.Contains ("text Name: Ode to Joy - Beethoven\ntext Percentage: 0%\n", menu);
 		Assert.Contains ("button BuyButton (off)", tooDear);
 		Assert.Contains ("BuyButton can't be clicked", output);
-		Assert.Contains ("cash\t50", Prefs (host));
+		Assert.Contains ("cash\t50", host.Prefs ());
 	}
 
 	[Fact]
@@ -156,7 +151,7 @@ public class JobTests
 		Assert.Contains ("text Name: String Ensemble 2\n", second);
 		Assert.Contains ("text SongTitle: Acoustic Guitar (steel)\ntext Price: 20\n", shop);
 		Assert.Matches ("Scene: PianoScene\nSynth: ch=1 program 25\n", output);
-		Assert.Contains ("cash\t180", Prefs (host));
+		Assert.Contains ("cash\t180", host.Prefs ());
 		Assert.Equal (new string[] { "Helicopter", "Applause", "Gunshot" }, Regex.Matches (last, "text Name: (.*)").Select (m => m.Groups [1].Value));
 		Assert.Contains ("button Right (off)", last);
 	}
@@ -257,7 +252,7 @@ public class JobTests
 		Assert.Contains ("Ads: interstitial shown (YOUR_INTERSTITIAL_AD_UNIT_ID_1)", output);
 		Assert.Contains ("text Title: Here is your 5", paid);
 		Assert.StartsWith ("== PianoScene ==", back);
-		Assert.Contains ("cash\t205", Prefs (host));
+		Assert.Contains ("cash\t205", host.Prefs ());
 	}
 
 	[Fact]

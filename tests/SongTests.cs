@@ -3,7 +3,6 @@
  */
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -63,7 +62,7 @@ public class SongTests
 		Assert.Equal (3, Regex.Matches (result, "image Star.: star_earned").Count);
 		Assert.Matches ("text Cash: 2[2-5]\n", result);
 		Assert.Matches ("text Name: Three Notes - Test\ntext Percentage: (9\\d|100)%\nimage Star1: star_earned .*\nimage Star2: star_earned .*\nimage Star3: star_earned", menu);
-		Assert.Matches ("cash\t22[2-5]\n", File.ReadAllText (Path.Combine (host.SaveFolder, "PlayerPrefs.txt")));
+		Assert.Matches ("cash\t22[2-5]\n", host.Prefs ());
 	}
 
 	[Fact]
@@ -79,7 +78,7 @@ public class SongTests
 		int firstCoins = int.Parse (Regex.Match (first, @"text Cash: (\d+)").Groups [1].Value);
 		int secondCoins = int.Parse (Regex.Match (second, @"text Cash: (\d+)").Groups [1].Value);
 		Assert.True (secondCoins > 0, second);
-		Assert.Contains ("cash\t" + (200 + firstCoins + secondCoins) + "\n", File.ReadAllText (Path.Combine (host.SaveFolder, "PlayerPrefs.txt")));
+		Assert.Contains ("cash\t" + (200 + firstCoins + secondCoins) + "\n", host.Prefs ());
 	}
 
 	[Fact]
